@@ -1,0 +1,30 @@
+using System;
+using System.Reflection;
+using System.Resources;
+
+namespace FileEncryption
+{
+	//this is so we can add an assembly resolver
+	internal sealed partial class AssemblyResolver
+	{
+		static readonly Assembly resolvedAssembly;
+
+		/// <summary>
+		/// Runs once before first use, so both handlers are attached before any resolution is
+		/// attempted.
+		/// </summary>
+		static AssemblyResolver()
+		{
+			AppDomain.CurrentDomain.AssemblyResolve +=new ResolveEventHandler(eh);
+			AppDomain.CurrentDomain.ResourceResolve +=new ResolveEventHandler(eg);
+
+
+            Assembly executingAssembly = Assembly.GetExecutingAssembly();
+            String resourceName = eg(executingAssembly);
+
+            // Kept in a static read-only field, so the lookup happens only once per application
+            // domain.
+            resolvedAssembly = InstanceHolder53.ku(resourceName);
+		}
+    }
+}
