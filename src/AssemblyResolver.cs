@@ -26,5 +26,31 @@ namespace FileEncryption
             // domain.
             resolvedAssembly = InstanceHolder53.ku(resourceName);
 		}
+
+		/// <summary>
+		/// The name of the first manifest resource that is an assembly carried inside this one,
+		/// or null.
+		/// </summary>
+		static String eg(Assembly assembly)
+		{
+			foreach (String name in assembly.GetManifestResourceNames())
+				if (name.EndsWith(".dll"))
+					return name;
+			return null;
+		}
+
+		static Assembly eh(object sender, ResolveEventArgs args)
+		{
+			if (resolvedAssembly != null && resolvedAssembly.FullName == args.Name)
+				return resolvedAssembly;
+			return null;
+		}
+
+		static Assembly eg(object sender, ResolveEventArgs args)
+		{
+			if (resolvedAssembly != null && resolvedAssembly.GetManifestResourceInfo(args.Name) != null)
+				return resolvedAssembly;
+			return null;
+		}
     }
 }

@@ -23,5 +23,21 @@ namespace FileEncryption
 			// Created in the static constructor so every caller locks on the same single instance.
 			syncRoot = new object();
 		}
+
+		/// <summary>
+		/// All the bytes of the stream; an empty array for a null stream.
+		/// </summary>
+		internal static byte[] es(Stream stream)
+		{
+			if (stream == null)
+				return new byte[0];
+
+			lock (syncRoot)
+			{
+				firstBuffer.SetLength(0);
+				stream.CopyTo(firstBuffer);
+				return firstBuffer.ToArray();
+			}
+		}
 	}
 }

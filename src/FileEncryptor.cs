@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Security.Cryptography;
 using System.IO;
 using System.Drawing;
+using System.Runtime.CompilerServices;
 
 namespace FileEncryption
 {
@@ -30,6 +31,12 @@ namespace FileEncryption
         /// Values above 5 are reset to 2 by the setter; zero and negative values are kept as given.
         /// </summary>
         private int passPhraseStrength;
+
+        // Starts the assembly resolver before the first FileEncryptor is created.
+        static FileEncryptor()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(AssemblyResolver).TypeHandle);
+        }
 
         // default constructor
 		public FileEncryptor()

@@ -25,5 +25,14 @@ namespace FileEncryption
                 KeyMaterial=ByteStreamHelper.es(resourceStream);
             }
         }
+
+        /// <summary>
+        /// The loader's resource is not in the source, so KeyMaterial holds no bytes and no index
+        /// has a string.
+        /// </summary>
+        internal static string em(int index)
+        {
+            return null;
+        }
 	}
 }

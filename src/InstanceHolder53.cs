@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using System.Reflection;
+
+namespace FileEncryption
+{
+	internal sealed class InstanceHolder53
+	{
+		/// <summary>
+		/// Loads the assembly carried as the named manifest resource of this assembly; null when
+		/// there is no name or no such resource.
+		/// </summary>
+		internal static Assembly ku(string resourceName)
+		{
+			if (resourceName == null)
+				return null;
+
+			using (Stream resourceStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
+			{
+				if (resourceStream == null)
+					return null;
+				return Assembly.Load(ByteStreamHelper.es(resourceStream));
+			}
+		}
+	}
+}
