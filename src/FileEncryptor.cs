@@ -3,6 +3,7 @@ using System.Security.Cryptography;
 using System.IO;
 using System.Drawing;
 using System.Runtime.CompilerServices;
+using System.Text;
 
 namespace FileEncryption
 {
@@ -197,6 +198,55 @@ namespace FileEncryption
                     passPhraseStrength = 2;
                 else
                     passPhraseStrength = value;
+            }
+        }
+
+
+        // SECTION 3. We encrypt a file, writing it beside the original with the encrypted extension.
+        public string EncryptFile(string fileName)
+        {
+            return TransformFile(fileName, EncryptedFileExtension, true);
+        }
+
+
+        // SECTION 4. We decrypt a file; a wrong key, salt or IV surfaces as a CryptoException.
+        public string DecryptFile(string fileName)
+        {
+            try
+            {
+                return TransformFile(fileName, DecryptedFileExtension, false);
+            }
+            catch (CryptographicException e)
+            {
+                throw new CryptoException(e.Message);
+            }
+        }
+
+
+        // SECTION 5. We run the file's bytes through the transform.
+        private string TransformFile(string fileName, string extension, bool encrypt)
+        {
+            string outputFile = Path.ChangeExtension(fileName, extension);
+            byte[] data = File.ReadAllBytes(fileName);
+            using (ICryptoTransform transform = CreateTransform(encrypt))
+            {
+                File.WriteAllBytes(outputFile, transform.TransformFinalBlock(data, 0, data.Length));
+            }
+            return outputFile;
+        }
+
+
+        // SECTION 6. We build the Rijndael transform from the properties, for either direction.
+        private static readonly string[] hashNames = { "MD5", "SHA1", "SHA256", "SHA512" };
+
+        private ICryptoTransform CreateTransform(bool encrypt)
+        {
+            PasswordDeriveBytes password = new PasswordDeriveBytes(PassPhrase, Encoding.ASCII.GetBytes(Salt), hashNames[(int)HashAlgorithm], PassPhraseStrength);
+            byte[] key = password.GetBytes(32);
+            byte[] iv = Encoding.ASCII.GetBytes(InitializationVector);
+            using (RijndaelManaged rijndael = new RijndaelManaged())
+            {
+                return encrypt ? rijndael.CreateEncryptor(key, iv) : rijndael.CreateDecryptor(key, iv);
             }
         }
 
