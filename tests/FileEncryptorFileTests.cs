@@ -67,14 +67,14 @@ public class FileEncryptorFileTests : IDisposable
     [Fact]
     public void HashAlgorithmAndStrengthReachTheKey()
     {
-        byte[] plain = EncryptWith(NewEncryptor("my pass phrase"));
+        byte[] defaultEncrypted = EncryptWith(NewEncryptor("my pass phrase"));
 
         FileEncryptor otherHash = NewEncryptor("my pass phrase");
         otherHash.HashAlgorithm = FileEncryptor.HashType.HashOption2;
         FileEncryptor otherStrength = NewEncryptor("my pass phrase");
         otherStrength.PassPhraseStrength = 5;
 
-        Assert.NotEqual(plain, EncryptWith(otherHash));
-        Assert.NotEqual(plain, EncryptWith(otherStrength));
+        Assert.NotEqual(defaultEncrypted, EncryptWith(otherHash));
+        Assert.NotEqual(defaultEncrypted, EncryptWith(otherStrength));
     }
 }
