@@ -27,7 +27,7 @@ namespace FileEncryption
 		/// <summary>
 		/// All the bytes of the stream; an empty array for a null stream.
 		/// </summary>
-		internal static byte[] es(Stream stream)
+		internal static byte[] ReadAllBytes(Stream stream)
 		{
 			if (stream == null)
 				return new byte[0];

@@ -19,7 +19,7 @@ namespace FileEncryption
 			{
 				if (resourceStream == null)
 					return null;
-				return Assembly.Load(ByteStreamHelper.es(resourceStream));
+				return Assembly.Load(ByteStreamHelper.ReadAllBytes(resourceStream));
 			}
 		}
 	}

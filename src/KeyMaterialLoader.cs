@@ -22,7 +22,7 @@ namespace FileEncryption
 
 		        Stream resourceStream=Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
                 // A missing resource gives a null stream here; the helper receives it unchanged.
-                KeyMaterial=ByteStreamHelper.es(resourceStream);
+                KeyMaterial=ByteStreamHelper.ReadAllBytes(resourceStream);
             }
         }
 
