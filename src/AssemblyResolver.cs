@@ -24,7 +24,7 @@ namespace FileEncryption
 
             // Kept in a static read-only field, so the lookup happens only once per application
             // domain.
-            resolvedAssembly = InstanceHolder53.ku(resourceName);
+            resolvedAssembly = EmbeddedAssemblyLoader.Load(resourceName);
 		}
 
 		/// <summary>

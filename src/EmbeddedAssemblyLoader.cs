@@ -4,13 +4,13 @@ using System.Reflection;
 
 namespace FileEncryption
 {
-	internal sealed class InstanceHolder53
+	internal sealed class EmbeddedAssemblyLoader
 	{
 		/// <summary>
 		/// Loads the assembly carried as the named manifest resource of this assembly; null when
 		/// there is no name or no such resource.
 		/// </summary>
-		internal static Assembly ku(string resourceName)
+		internal static Assembly Load(string resourceName)
 		{
 			if (resourceName == null)
 				return null;
