@@ -130,9 +130,9 @@ namespace FileEncryption
 
 			set
 			{
-				// Any value scoring below 3 is replaced by the default rather than rejected, so
+				// Any value shorter than 3 characters is replaced by the default rather than rejected, so
 				// the setter never throws.
-				if (InstanceHolder71.fv(value) < 3)
+				if (StringLength.Of(value) < 3)
 					encryptedFileExtension = KeyMaterialLoader.em(1);
 				else
 					encryptedFileExtension = value;
@@ -153,7 +153,7 @@ namespace FileEncryption
 			{
 				// Uses the same threshold of 3 as the encrypted extension; too short a value
 				// silently becomes the default.
-				if (InstanceHolder71.fv(value) < 3)
+				if (StringLength.Of(value) < 3)
 					decryptedFileExtension = KeyMaterialLoader.em(8);
 				else
 					decryptedFileExtension = value;
@@ -172,9 +172,9 @@ namespace FileEncryption
 
             set
             {
-				// Only an exact score of 16 is accepted; anything else, shorter or longer, falls
+				// Only exactly 16 characters are accepted; anything else, shorter or longer, falls
 				// back to the default.
-				if (InstanceHolder71.fv(value) != 16)
+				if (StringLength.Of(value) != 16)
                     initializationVector = KeyMaterialLoader.em(15);
                 else
                     initializationVector = value;
