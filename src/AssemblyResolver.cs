@@ -15,12 +15,11 @@ namespace FileEncryption
 		/// </summary>
 		static AssemblyResolver()
 		{
-			AppDomain.CurrentDomain.AssemblyResolve +=new ResolveEventHandler(eh);
-			AppDomain.CurrentDomain.ResourceResolve +=new ResolveEventHandler(eg);
+			AppDomain.CurrentDomain.AssemblyResolve +=new ResolveEventHandler(OnAssemblyResolve);
+			AppDomain.CurrentDomain.ResourceResolve +=new ResolveEventHandler(OnResourceResolve);
 
 
-            Assembly executingAssembly = Assembly.GetExecutingAssembly();
-            String resourceName = eg(executingAssembly);
+            String resourceName = FindEmbeddedAssemblyName(Assembly.GetExecutingAssembly());
 
             // Kept in a static read-only field, so the lookup happens only once per application
             // domain.
@@ -31,7 +30,7 @@ namespace FileEncryption
 		/// The name of the first manifest resource that is an assembly carried inside this one,
 		/// or null.
 		/// </summary>
-		static String eg(Assembly assembly)
+		static String FindEmbeddedAssemblyName(Assembly assembly)
 		{
 			foreach (String name in assembly.GetManifestResourceNames())
 				if (name.EndsWith(".dll"))
@@ -39,14 +38,14 @@ namespace FileEncryption
 			return null;
 		}
 
-		static Assembly eh(object sender, ResolveEventArgs args)
+		static Assembly OnAssemblyResolve(object sender, ResolveEventArgs args)
 		{
 			if (resolvedAssembly != null && resolvedAssembly.FullName == args.Name)
 				return resolvedAssembly;
 			return null;
 		}
 
-		static Assembly eg(object sender, ResolveEventArgs args)
+		static Assembly OnResourceResolve(object sender, ResolveEventArgs args)
 		{
 			if (resolvedAssembly != null && resolvedAssembly.GetManifestResourceInfo(args.Name) != null)
 				return resolvedAssembly;
