@@ -49,20 +49,20 @@ namespace FileEncryption
             // The null checks keep any value that InitializeComponent may already have assigned
             // and fill only the gaps with loader defaults.
             if (this.PassPhrase == null)
-                 this.PassPhrase=KeyMaterialLoader.em(584);
+                 this.PassPhrase=KeyMaterialLoader.GetString(584);
             if (this.Salt == null)
-                this.Salt=KeyMaterialLoader.em(611);
+                this.Salt=KeyMaterialLoader.GetString(611);
             // The hash choice is always reset to the first option, even if designer code set
             // another.
             this.HashAlgorithm = HashType.HashOption0;
             // The backing fields are assigned directly here, so the length checks in the setters
             // are not applied to these defaults.
             if (this.decryptedFileExtension == null)
-                 this.decryptedFileExtension=KeyMaterialLoader.em(8);
+                 this.decryptedFileExtension=KeyMaterialLoader.GetString(8);
             if (this.encryptedFileExtension == null)
-                this.encryptedFileExtension=KeyMaterialLoader.em(1);
+                this.encryptedFileExtension=KeyMaterialLoader.GetString(1);
             if (this.initializationVector == null)
-                this.initializationVector=KeyMaterialLoader.em(15);
+                this.initializationVector=KeyMaterialLoader.GetString(15);
             // Matches the value the setter falls back to for out-of-range input.
             this.passPhraseStrength=2;
         }
@@ -133,7 +133,7 @@ namespace FileEncryption
 				// Any value shorter than 3 characters is replaced by the default rather than rejected, so
 				// the setter never throws.
 				if (StringLength.Of(value) < 3)
-					encryptedFileExtension = KeyMaterialLoader.em(1);
+					encryptedFileExtension = KeyMaterialLoader.GetString(1);
 				else
 					encryptedFileExtension = value;
 			}
@@ -154,7 +154,7 @@ namespace FileEncryption
 				// Uses the same threshold of 3 as the encrypted extension; too short a value
 				// silently becomes the default.
 				if (StringLength.Of(value) < 3)
-					decryptedFileExtension = KeyMaterialLoader.em(8);
+					decryptedFileExtension = KeyMaterialLoader.GetString(8);
 				else
 					decryptedFileExtension = value;
 			}
@@ -175,7 +175,7 @@ namespace FileEncryption
 				// Only exactly 16 characters are accepted; anything else, shorter or longer, falls
 				// back to the default.
 				if (StringLength.Of(value) != 16)
-                    initializationVector = KeyMaterialLoader.em(15);
+                    initializationVector = KeyMaterialLoader.GetString(15);
                 else
                     initializationVector = value;
             }

@@ -30,7 +30,7 @@ namespace FileEncryption
         /// The loader's resource is not in the source, so KeyMaterial holds no bytes and no index
         /// has a string.
         /// </summary>
-        internal static string em(int index)
+        internal static string GetString(int index)
         {
             return null;
         }
