@@ -7,9 +7,9 @@ namespace FileEncryption
 {
     internal sealed class NativeMethods
     {
-        internal const UInt32 ProcessQueryInformation = (UInt32)0x0400;
-        internal const UInt32 ProcessDuplicateHandle = (UInt32)64;
-        internal const int DefaultFlags = (int)0x0;
+        internal const UInt32 ProcessQueryInformation = 0x0400;
+        internal const UInt32 ProcessDuplicateHandle = 64;
+        internal const int DefaultFlags = 0x0;
 
         // Structures
         [StructLayout(LayoutKind.Sequential)]
